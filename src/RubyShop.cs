@@ -6,6 +6,7 @@ public class RubyShop : MonoBehaviour
     public Text rewardValueText;
     private void Start()
     {
+        GoogleMgr.OnRewardReceive = onRewardBack;
         for (int i = 0; i < Purchaser.instance.iapItems.Length; i++)
         {
         }
@@ -27,6 +28,6 @@ public class RubyShop : MonoBehaviour
 
     private void onRewardBack()
     {
-        CurrencyController.SetBalance(2, 3f);
+        CurrencyController.CreditBalance(2, 3f);
     }
 }
