@@ -4,7 +4,6 @@ using UnityEngine.UI;
 
 public class CareerDialog : MonoBehaviour
 {
-    /// <summary>Shows the highest plane level standing in the parking lot, 0 when it is empty.</summary>
     public void ShowDialog()
     {
         GetComponent<Text>().text = "Highest level: " + HomeController.instance.parkingManager.places

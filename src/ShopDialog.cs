@@ -5,7 +5,6 @@ using UnityEngine.UI;
 
 public class ShopDialog : MonoBehaviour
 {
-    /// <summary>Shows every plane's price as CheckAndSpawnNewPlane charges it: coins below index 8, rubies from 8.</summary>
     public void ShowDialog()
     {
         GetComponent<Text>().text = string.Join("\n", HomeController.instance.planePrefabs.Select((plane, index) => "Level " + plane.level + ": "
