@@ -142,8 +142,9 @@ public class GoogleMgr : MonoBehaviour {
 				}
 				else
 				{
-					// A call that finds the ad not loaded shows nothing and only starts a load. A
-					// later call may then show it.
+					// A call that finds the ad not loaded shows nothing, drops that ad and starts a
+					// new load. A later call may then show it.
+					Interstitial.Destroy ();
 					RequestIntertialAd ();
 				}
 				break;

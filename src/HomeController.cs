@@ -87,7 +87,7 @@ public class HomeController : BaseController
     public void UpdatePrice()
     {
         int index = Utils.GetCurrentPlaneIndex();
-        int price = Utils.GetPrice(index);
+        int price = (index >= 8) ? Utils.GetPriceRuby(index) : Utils.GetPrice(index);
         buyPrice.text = price.ToString();
     }
 
@@ -95,9 +95,9 @@ public class HomeController : BaseController
     {
         Sound.instance.Play(Sound.Others.Buy, 1f);
         int index = Utils.GetCurrentPlaneIndex();
-        CheckAndSpawnNewPlane(index, false);
+        bool bought = CheckAndSpawnNewPlane(index, false);
 
-        if (!Utils.IsGuideDone())
+        if (bought && !Utils.IsGuideDone())
         {
             //add count
             Utils.SetBuyedPlane(Utils.GetBuyedPlane() + 1);
@@ -109,7 +109,7 @@ public class HomeController : BaseController
         }
     }
 
-    public void CheckAndSpawnNewPlane(int index, bool hasBox)
+    public bool CheckAndSpawnNewPlane(int index, bool hasBox)
     {
         // Indices 8 and up are priced in rubies (currency 2). All lower indices cost coins
         // (currency 0).
@@ -150,6 +150,7 @@ public class HomeController : BaseController
                 // Shows the price of the current plane index, which may not be the index just
                 // bought.
                 UpdatePrice();
+                return true;
             }
             else
             {
@@ -160,6 +161,7 @@ public class HomeController : BaseController
         {
             Toast.instance.ShowMessage("Not enough " + (isPremium ? "rubies" : "coins") + "!", 2f);
         }
+        return false;
     }
 
     public Plane SpawnAPlane(int planeIndex, ParkingPlace parkPlace, bool scaleUp = false)

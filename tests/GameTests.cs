@@ -64,6 +64,9 @@ public class GameTests
         float full = CurrencyController.GetBalance(0);
         Assert.Contains("No more parking space!", Run("HomeController OnBuyClick", "look"));
         Assert.Equal(full, CurrencyController.GetBalance(0));
+        CPlayerPrefs.SetInt("current_plane_index", 8);
+        home.UpdatePrice();
+        Assert.Equal("7", home.buyPrice.text);
     }
 
     [Fact]
