@@ -168,7 +168,7 @@ public class HomeController : BaseController
     {
         // Prefabs are indexed by zero-based plane index, and the saved level is that index plus
         // one.
-        Plane plane = Instantiate(planePrefabs[planeIndex], Vector3.zero, Quaternion.identity) as Plane;
+        Plane plane = Instantiate(planePrefabs[planeIndex], Vector3.zero, Quaternion.identity);
         plane.transform.SetParent(parkPlace.transform);
         plane.transform.localScale = 0.6f * Vector3.one;
         // The position is set after parenting, so the plane sits exactly on the place.
@@ -185,7 +185,7 @@ public class HomeController : BaseController
 
     public GiftBox SpawnABox(int planeIndex, ParkingPlace parkPlace)
     {
-        GiftBox box = Instantiate (boxPrefab, Vector3.zero, Quaternion.identity) as GiftBox;
+        GiftBox box = Instantiate (boxPrefab, Vector3.zero, Quaternion.identity);
         box.transform.SetParent(parkPlace.transform);
         box.transform.localScale = Vector3.one;
         box.transform.position = parkPlace.transform.position;
