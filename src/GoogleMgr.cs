@@ -80,7 +80,6 @@ public class GoogleMgr : MonoBehaviour {
 		}
 
 		// Banner Ad
-		AdSize adSize = new AdSize(320, 30);
 		bannerView = new BannerView(banner_id, AdSize.Banner, AdPosition.Bottom);
 
 		AdRequest request = new AdRequest.Builder().Build ();

@@ -20,10 +20,7 @@ namespace GoogleMobileAds.Api
 
     public class AdSize
     {
-        public static readonly AdSize Banner = new AdSize(320, 50);
-        public AdSize(int width, int height)
-        {
-        }
+        public static readonly AdSize Banner = new AdSize();
     }
 
     public enum AdPosition { Bottom }
